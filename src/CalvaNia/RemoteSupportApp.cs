@@ -55,12 +55,11 @@ namespace CalvaNia {
                 int iconSize = 22;
                 int gapBetween = 8;
                 int totalWidth = iconSize + gapBetween + textSize.Width;
-                int startLeft = Math.Max(
+                int iconLeft = Math.Max(
                     12,
                     (Width - totalWidth) / 2
                 );
 
-                int iconLeft = startLeft;
                 int textLeft = iconLeft + iconSize + gapBetween;
                 int centerY = Height / 2;
 
